@@ -549,7 +549,7 @@ public class GameManager : MonoBehaviour {
 
     public void LevelTen()
     {
-        print("Into Level 5");     
+        print("Into Level 10");     
         StartCoroutine(AnimateText("Chase and Destroy Two Gangster Vehicles On road and Two in Air"));
 
 
@@ -756,7 +756,7 @@ public class GameManager : MonoBehaviour {
     }
     public void Leveltwenty()
     {
-        print("Into Level 5");     
+        print("Into Level 20");     
         StartCoroutine(AnimateText("Destroy Two Civilian Vehicles On road and Two in Air "));
 
 
