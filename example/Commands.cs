@@ -15,8 +15,15 @@ public static class Commands
         switch (words[0])
         {
             case "": return;
-            case "wait": Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture)); return;
-            case "key": Engine.KeyUp(Enum.Parse<KeyCode>(rest)); Engine.Frame(); return;
+            case "wait" when float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
+                Engine.Run(seconds);
+                return;
+            case "key" when Enum.TryParse(rest, out KeyCode key):
+                Engine.KeyUp(key);
+                Engine.Frame();
+                return;
+            case "wait":
+            case "key": Engine.Log("cannot read: " + line); return;
             case "show": Engine.Frame(() => Engine.Log(Show(rest))); return;
             default: Engine.Frame(() => Call(words[0], rest)); return;
         }
