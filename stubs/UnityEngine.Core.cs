@@ -213,7 +213,7 @@ namespace UnityEngine
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         static readonly HashSet<KeyCode> keysNext = new HashSet<KeyCode>();
         static readonly HashSet<Renderer> seen = new HashSet<Renderer>();
-        static Dictionary<long, (Collider a, Collider b)> touching = new Dictionary<long, (Collider, Collider)>();
+        static Dictionary<long, Contact> touching = new Dictionary<long, Contact>();
         static int frame, pending = -1;
         static bool building;
 
@@ -237,8 +237,7 @@ namespace UnityEngine
         public static void Load(int index)
         {
             pending = -1;
-            foreach (var g in objects.ToArray()) if (g.transform.parent is null) Kill(g);
-            routines.Clear(); invokes.Clear(); doomed.Clear(); touching.Clear(); seen.Clear();
+            Unload();
             scene = index;
             building = true;
             try { scenes[index].Value(); } finally { building = false; }
@@ -277,7 +276,7 @@ namespace UnityEngine
             for (bool any = true; any;)
             {
                 any = false;
-                foreach (var m in Behaviours(false)) if (!m.started && m.live) { any = m.started = true; Call(m, "Start"); }
+                foreach (var m in Live<MonoBehaviour>()) if (m.live && !m.started) { any = m.started = true; Call(m, "Start"); }
             }
             input?.Invoke();
             if (Time.deltaTime > 0)
@@ -304,11 +303,17 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (var g in objects.ToArray()) if (g.transform.parent is null) Kill(g);
-            objects.Clear(); routines.Clear(); invokes.Clear(); doomed.Clear(); touching.Clear(); seen.Clear();
-            keysUp.Clear(); keysNext.Clear(); PlayerPrefs.values.Clear();
+            Unload();
+            objects.Clear(); keysUp.Clear(); keysNext.Clear(); PlayerPrefs.values.Clear();
             time = 0; frame = 0; scene = pending = -1; loading = null; Quitting = false; Errors = 0;
             Time.timeScale = 1f;
+        }
+
+        /// <summary>Destroys the scene's objects and drops what was pending for them.</summary>
+        static void Unload()
+        {
+            foreach (var g in objects.ToArray()) if (g.transform.parent is null) Kill(g);
+            routines.Clear(); invokes.Clear(); doomed.Clear(); touching.Clear(); seen.Clear();
         }
 
         internal static List<T> Live<T>() where T : Component
@@ -320,16 +325,9 @@ namespace UnityEngine
             return list;
         }
 
-        static List<MonoBehaviour> Behaviours(bool started)
-        {
-            var list = new List<MonoBehaviour>();
-            foreach (var m in Live<MonoBehaviour>()) if (m.live && (m.started || !started)) list.Add(m);
-            return list;
-        }
-
         static void Broadcast(string method)
         {
-            foreach (var m in Behaviours(true)) if (m.live) Call(m, method);
+            foreach (var m in Live<MonoBehaviour>()) if (m.live && m.started) Call(m, method);
         }
 
         /// <summary>Brings a behaviour in line with its object's state: Awake once when first
@@ -339,7 +337,7 @@ namespace UnityEngine
             if (building || c.owner.asset || !(c is MonoBehaviour m) || m.destroyed) return;
             bool active = m.owner.activeInHierarchy;
             if (active && !m.awoken) { m.awoken = true; Call(m, "Awake"); }
-            bool on = active && m.enabled && !m.destroyed;
+            bool on = active && m.enabled;
             if (on != m.live) { m.live = on; Call(m, on ? "OnEnable" : "OnDisable"); }
         }
 
@@ -472,26 +470,37 @@ namespace UnityEngine
         {
             var cols = Live<Collider>();
             var bodies = cols.ConvertAll(c => c.attachedRigidbody);
-            var now = new Dictionary<long, (Collider, Collider)>();
+            var now = new Dictionary<long, Contact>();
             for (int i = 0; i < cols.Count; i++)
                 for (int j = i + 1; j < cols.Count; j++)
                 {
                     Collider a = cols[i], b = cols[j];
                     if ((a.isTrigger || b.isTrigger) && (bodies[i] is null || !ReferenceEquals(bodies[i], bodies[j])) && a.Overlaps(b))
-                        now[a.id < b.id ? ((long)a.id << 32) | (uint)b.id : ((long)b.id << 32) | (uint)a.id] = (a, b);
+                        now[a.id < b.id ? ((long)a.id << 32) | (uint)b.id : ((long)b.id << 32) | (uint)a.id] = new Contact(a, bodies[i], b, bodies[j]);
                 }
-            foreach (var p in now) Touch(touching.ContainsKey(p.Key) ? "OnTriggerStay" : "OnTriggerEnter", p.Value.Item1, p.Value.Item2);
-            foreach (var p in touching) if (!now.ContainsKey(p.Key) && p.Value.a && p.Value.b) Touch("OnTriggerExit", p.Value.a, p.Value.b);
+            foreach (var p in now) p.Value.Tell(touching.ContainsKey(p.Key) ? "OnTriggerStay" : "OnTriggerEnter");
+            foreach (var p in touching) if (!now.ContainsKey(p.Key) && p.Value.a && p.Value.b) p.Value.Tell("OnTriggerExit");
             touching = now;
         }
 
-        static void Touch(string message, Collider a, Collider b)
+        /// <summary>Two overlapping colliders, each with the Rigidbody it is attached to.</summary>
+        readonly struct Contact
         {
-            foreach (var (self, other) in new[] { (a, b), (b, a) })
+            internal readonly Collider a, b;
+            readonly Rigidbody bodyA, bodyB;
+
+            internal Contact(Collider a, Rigidbody bodyA, Collider b, Rigidbody bodyB) { this.a = a; this.bodyA = bodyA; this.b = b; this.bodyB = bodyB; }
+
+            internal void Tell(string message)
+            {
+                Tell(message, a, bodyA, b);
+                Tell(message, b, bodyB, a);
+            }
+
+            static void Tell(string message, Collider self, Rigidbody body, Collider other)
             {
                 Send(self.gameObject, message, other);
-                var rb = self.attachedRigidbody;
-                if (rb && !ReferenceEquals(rb.gameObject, self.gameObject)) Send(rb.gameObject, message, other);
+                if (body && !ReferenceEquals(body.gameObject, self.gameObject)) Send(body.gameObject, message, other);
             }
         }
 
