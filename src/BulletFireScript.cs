@@ -71,14 +71,15 @@ public class BulletFireScript : MonoBehaviour {
     {    
         if (buttonPressed)
         {  
+          nearesttarget = 1000f;
           for (int x=0; x<eo.Length; x++) 
           {
             // Skips unset or destroyed enemy entries.
             if (eo[x].enemy != null)
               {
                 eo[x].dist = Vector3.Distance(eo[x].enemy.position, transform.position);	
-                // nearesttarget only shrinks from its start of 1000, so a shot fires only at an
-                // enemy closer than every earlier target.
+                // nearesttarget starts at 1000 on each pass, so a shot fires at each enemy closer
+                // than the ones before it in the list.
                 if(eo[x].dist < nearesttarget)
                 {
                     print ("enemy  :" +x + "  " + eo[x].dist);

@@ -49,7 +49,7 @@ public class SWSCarsStop : MonoBehaviour
     }
     IEnumerator waitforsec(float time)
     {
-        yield return new WaitForSeconds(10f);
+        yield return new WaitForSeconds(time);
         this.gameObject.GetComponent<Rigidbody>().isKinematic = true;
         if (isplayer)
         {

@@ -12,9 +12,9 @@ public class TargetRange : MonoBehaviour
     public float nearesttarget;
     public void busted()
     {
+        nearesttarget = Mathf.Infinity;
         for (int i = 0; i < eo.Length; i++)
         {
-            nearesttarget = eo[0].dist;
             eo[i].dist = Vector3.Distance(eo[i].enemy.position, transform.position);
             if (eo[i].dist < nearesttarget)
             {

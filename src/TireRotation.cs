@@ -4,16 +4,17 @@ public class TireRotation : MonoBehaviour
 {
 
     private float angleX;
+    private Quaternion rest;
 
     void Start()
     {
-        angleX = transform.rotation.x;
+        rest = transform.localRotation;
     }
 
     // Update is called once per frame
     void Update()
     {
         angleX = angleX + 1;
-        transform.Rotate(angleX, 0, 0);
+        transform.localRotation = rest * Quaternion.Euler(angleX, 0, 0);
     }
 }

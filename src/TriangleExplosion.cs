@@ -81,7 +81,9 @@ public class TriangleExplosion : MonoBehaviour
 
                 Vector3 explosionPos = new Vector3(transform.position.x + Random.Range(-0.5f, 0.5f), transform.position.y + Random.Range(0, 0.5f), transform.position.z + Random.Range(-0.5f, 0.5f));
                 GO.AddComponent<Rigidbody>().AddExplosionForce(Random.Range(300, 500), explosionPos, 5);
-                Destroy(GO, 5 + Random.Range(0.0f, 5.0f));
+                float life = 5 + Random.Range(0.0f, 5.0f);
+                Destroy(GO, life);
+                Destroy(mesh, life);
             }
         }
 

@@ -35,7 +35,7 @@ public class ComponentTests
     }
 
     [Fact]
-    public void TyresTurnFasterEachFrame()
+    public void TyresTurnOneDegreeEachFrame()
     {
         Engine.Reset();
         var tyre = Thing("Tyre", Vector3.zero).AddComponent<TireRotation>();
@@ -43,7 +43,7 @@ public class ComponentTests
         Assert.Equal(1f, Angle(tyre.transform.rotation), 1);
         Engine.Frame();
         Engine.Frame();
-        Assert.Equal(6f, Angle(tyre.transform.rotation), 1);
+        Assert.Equal(3f, Angle(tyre.transform.rotation), 1);
     }
 
     [Fact]
@@ -56,13 +56,14 @@ public class ComponentTests
         var targets = range.AddComponent<TargetRange>();
         var far = Thing("Far", new Vector3(0, 0, 5));
         var near = Thing("Near", new Vector3(3, 0, 0));
+        var middle = Thing("Middle", new Vector3(0, 4, 0));
         far.AddComponent<BoxCollider>();
-        targets.eo = new[] { new TargetRange.EnemyObject { enemy = far.transform }, new TargetRange.EnemyObject { enemy = near.transform } };
+        targets.eo = new[] { new TargetRange.EnemyObject { enemy = far.transform }, new TargetRange.EnemyObject { enemy = near.transform }, new TargetRange.EnemyObject { enemy = middle.transform } };
         Engine.Run(0.1f);
         Assert.Equal(0f, targets.eo[1].dist);
         far.tag = "enemy";
         Engine.Run(0.1f);
-        Assert.Equal((5f, 3f, 3f), (targets.eo[0].dist, targets.eo[1].dist, targets.nearesttarget));
+        Assert.Equal((5f, 3f, 4f, 3f), (targets.eo[0].dist, targets.eo[1].dist, targets.eo[2].dist, targets.nearesttarget));
     }
 
     [Fact]

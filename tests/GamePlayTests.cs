@@ -125,6 +125,12 @@ public class GamePlayTests
         Do("PoliceBike Fire");
         Assert.True(Until(() => Log.Exists(l => l.StartsWith("enemy  :0")), 10));
         Assert.True(Until(() => Get<enemyhealth>("Enemy1").enemydead, 0.2f));
+
+        Engine.Run(2);
+        UnityEngine.Object.Destroy(Get("Enemy1"));
+        Get("Enemy2").transform.position = Player.transform.position + Vector3.forward * 20;
+        Get("Enemy2").SetActive(true);
+        Assert.True(Until(() => Log.Exists(l => l.StartsWith("enemy  :1")), 0.1f));
     }
 
     [Fact]
@@ -264,7 +270,7 @@ public class GamePlayTests
     }
 
     [Fact]
-    public void TrafficHaltsForThePlayerAndMovesOnTenSecondsLaterWithItsTyresTurning()
+    public void TrafficHaltsForThePlayerAndMovesOnFiveSecondsLaterWithItsTyresTurning()
     {
         Level("police", 1, 1);
         var traffic = Get("Traffic").transform;
@@ -275,7 +281,7 @@ public class GamePlayTests
         Engine.Run(0.1f);
         var (at, turned) = (traffic.position, tyre.localRotation);
         Player.transform.position = Vector3.zero;
-        Engine.Run(9.5f);
+        Engine.Run(4.5f);
         Assert.Equal((at, turned), (traffic.position, tyre.localRotation));
         Engine.Run(1);
         Assert.True(traffic.position.z > at.z);
