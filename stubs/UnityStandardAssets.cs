@@ -1,5 +1,5 @@
-// Stand-in for Unity's Standard Assets: the car controller that drives its Rigidbody, the car's
-// audio (silent) and cross-platform input.
+// Stand-in for Unity's Standard Assets: the car controller that drives its Rigidbody, and the car's
+// audio (silent).
 using UnityEngine;
 
 namespace UnityStandardAssets.Vehicles.Car
@@ -20,13 +20,4 @@ namespace UnityStandardAssets.Vehicles.Car
     }
 
     public class CarAudio : MonoBehaviour { }
-}
-
-namespace UnityStandardAssets.CrossPlatformInput
-{
-    public static class CrossPlatformInputManager
-    {
-        /// <summary>No joystick or keyboard reaches this host, so every axis rests at 0.</summary>
-        public static float GetAxis(string name) => 0f;
-    }
 }

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityStandardAssets.CrossPlatformInput;
 
 namespace UnityStandardAssets.Vehicles.Car
 {
@@ -55,9 +54,6 @@ namespace UnityStandardAssets.Vehicles.Car
 
 
             m_Car.Move(h, v2, v2, hb);
-            float g = CrossPlatformInputManager.GetAxis("Horizontal");
-            float x= CrossPlatformInputManager.GetAxis("Vertical");
-            float y = CrossPlatformInputManager.GetAxis("Jump");
         }
 
         public void acceleration (bool flag) {
