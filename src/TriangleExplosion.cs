@@ -8,7 +8,7 @@ public class TriangleExplosion : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        StartCoroutine(gameObject.GetComponent<TriangleExplosion>().SplitMesh(true));
+        StartCoroutine(SplitMesh(true));
 
     }
 
