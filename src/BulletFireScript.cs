@@ -51,9 +51,9 @@ public class BulletFireScript : MonoBehaviour {
         {
             audio.PlayOneShot(AC);
             // Spawns one bullet every frame while held, so fire rate follows frame rate.
-            GameObject bos = (GameObject)Instantiate(bullet, bulletShootingPoint.position, bulletShootingPoint.rotation);
-            Rigidbody rb = bos.GetComponent<Rigidbody>();
-            rb.velocity = bos.transform.TransformDirection(new Vector3(0, 0, speed));
+            GameObject clone = (GameObject)Instantiate(bullet, bulletShootingPoint.position, bulletShootingPoint.rotation);
+            Rigidbody rb = clone.GetComponent<Rigidbody>();
+            rb.velocity = clone.transform.TransformDirection(new Vector3(0, 0, speed));
         }
     }
 
@@ -85,12 +85,12 @@ public class BulletFireScript : MonoBehaviour {
                     print ("enemy  :" +x + "  " + eo[x].dist);
                     nearesttarget = eo[x].dist;
                     audio.PlayOneShot(AC);
-                    GameObject bos = (GameObject)Instantiate(bullet, bulletShootingPoint.position, bulletShootingPoint.rotation);
-                    Rigidbody rb = bos.GetComponent<Rigidbody>();
+                    GameObject clone = (GameObject)Instantiate(bullet, bulletShootingPoint.position, bulletShootingPoint.rotation);
+                    Rigidbody rb = clone.GetComponent<Rigidbody>();
                     // Turns the bullet before setting velocity so its local forward points at the
                     // enemy.
-                    bos.transform.LookAt(eo[x].enemy);
-                    rb.velocity = bos.transform.TransformDirection(new Vector3(0, 0, speed));
+                    clone.transform.LookAt(eo[x].enemy);
+                    rb.velocity = clone.transform.TransformDirection(new Vector3(0, 0, speed));
                 }
               }
             }
