@@ -136,8 +136,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public bool CompareTag(string tag) => this.tag == tag;
-
         public static GameObject Find(string name)
         {
             foreach (var g in Engine.objects) if (g.name == name && g.activeInHierarchy) return g;

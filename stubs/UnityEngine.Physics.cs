@@ -70,8 +70,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public float distance;
-        public Vector3 point;
-        public Collider collider;
     }
 
     public static class Physics
@@ -92,7 +90,7 @@ namespace UnityEngine
                     || !Slab(origin.z, dir.z, lo.z, hi.z, ref near, ref far)) continue;
                 found = true;
                 best = near;
-                hitInfo = new RaycastHit { distance = near, point = origin + dir * near, collider = c };
+                hitInfo = new RaycastHit { distance = near };
             }
             return found;
         }
